@@ -72,15 +72,17 @@ namespace PhotoLocker
 			lvPictures.Columns.Add("Tag", 120);
 			// Column 2 carries the "Delete" sub-item that btnAddFile_Click adds to new rows.
 			lvPictures.SetDeleteButtonColumn(2);
+			// Mono lays the tag box out at its preferred width, which is 0 while the box is empty.
+			txtTagName.TextBox.MinimumSize=new Size(132, 0);
 
 			string sFile=Path.Combine(Application.StartupPath, "Data", "PhotoLocker.lockr");
-			// When the vault file is missing, it is created and the application is asked to exit,
-			// so the next start opens an empty store.
+			// When the vault file is missing, it is created and the application is asked to exit
+			// once the message loop runs, so the next start opens an empty store.
 			if(!File.Exists(sFile))
 			{
 				MessageBox.Show("Missing Required fiels, Creating required files, Start Again.");
 				SQLiteDBHelper.CreateLockerFile();
-				Application.Exit();
+				BeginInvoke(new MethodInvoker(Application.Exit));
 			}
 
 			LoadDropDownAlbumList();
