@@ -30,8 +30,14 @@ namespace PhotoLocker
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// "Add photo to album" and "Extract Album" read the chosen album, so they wait for one.
+		/// </summary>
 		void EnableDisable()
 		{
+			bool bAlbum=cbAlbumNames.SelectedItem!=null;
+			btnAddFile.Enabled=bAlbum;
+			btnExtractAlbum.Enabled=bAlbum;
 		}
 
 		/// <summary>
@@ -70,7 +76,8 @@ namespace PhotoLocker
 			lvPictures.Columns.Clear();
 			lvPictures.Columns.Add("ID", 70);
 			lvPictures.Columns.Add("Tag", 120);
-			// Column 2 carries the "Delete" sub-item that btnAddFile_Click adds to new rows.
+			lvPictures.Columns.Add("", 70);
+			// Column 2 carries the "Delete" sub-item that every row gets, drawn as a button.
 			lvPictures.SetDeleteButtonColumn(2);
 			// Mono lays the tag box out at its preferred width, which is 0 while the box is empty.
 			txtTagName.TextBox.MinimumSize=new Size(132, 0);
@@ -275,6 +282,19 @@ namespace PhotoLocker
 			}
 		}
 
+		/// <summary>
+		/// A click on a row's Delete button deletes that row as the Delete toolbar button does.
+		/// A click below the last row gives -1.
+		/// </summary>
+		void lvPictures_ListViewExBeforeItemDelete(int nItem)
+		{
+			if(nItem>=0)
+			{
+				lvPictures.Items[nItem].Selected=true;
+				btnDelete_Click(lvPictures, EventArgs.Empty);
+			}
+		}
+
 		void btnExtractPhoto_Click(object sender, EventArgs e)
 		{
 			byte[] imageByteArray=null;
@@ -305,6 +325,7 @@ namespace PhotoLocker
 			dlgAlbum.ShowDialog();
 			{
 				LoadDropDownAlbumList();
+				EnableDisable();
 			}
 		}
 
@@ -330,7 +351,6 @@ namespace PhotoLocker
 		/// Opens its own connection to the vault file. The album ID is an int, so putting it into
 		/// the query text cannot change the SQL. ImageID is read as long because SQLite returns
 		/// integer columns as Int64, and the casts expect a non-null integer ID and a text tag.
-		/// Rows built here have no "Delete" sub-item, unlike rows added by an import.
 		/// </summary>
 		void LoadPhotoAlbum(int nAlbumID)
 		{
@@ -347,6 +367,7 @@ namespace PhotoLocker
 				string sTagName=(string)sqlReader["ImageTag"];
 				ListViewItem newItem=new ListViewItem(nID.ToString());
 				newItem.SubItems.Add(sTagName);
+				newItem.SubItems.Add("Delete");
 				lvPictures.Items.Add(newItem);
 			}
 			cnn.Close();
@@ -765,6 +786,7 @@ namespace PhotoLocker
             this.lvPictures.UseCompatibleStateImageBehavior = false;
             this.lvPictures.View = System.Windows.Forms.View.Details;
             this.lvPictures.SelectedIndexChanged += new System.EventHandler(this.lvPictures_SelectedIndexChanged);
+            this.lvPictures.ListViewExBeforeItemDelete += new PhotoLocker.ListViewExBeforeItemDeleteHandler(this.lvPictures_ListViewExBeforeItemDelete);
             // 
             // frmMainPhotoLocker
             // 
