@@ -26,12 +26,23 @@ namespace PhotoLocker.Tests
 		}
 
 		/// <summary>
-		/// A new folder with three photos of widths 10, 20 and 30 and a text file.
+		/// An empty folder of that name beside the exe.
+		/// </summary>
+		static string NewFolder(string sName)
+		{
+			string sFolder=Path.Combine(Application.StartupPath, "Work", sName);
+			if(Directory.Exists(sFolder))
+				Directory.Delete(sFolder, true);
+			Directory.CreateDirectory(sFolder);
+			return sFolder;
+		}
+
+		/// <summary>
+		/// A folder with three photos of widths 10, 20 and 30 and a text file.
 		/// </summary>
 		static string PhotoFolder()
 		{
-			string sFolder=Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-			Directory.CreateDirectory(sFolder);
+			string sFolder=NewFolder("Photos");
 			new Bitmap(10, 8).Save(Path.Combine(sFolder, "a.jpg"), ImageFormat.Jpeg);
 			new Bitmap(20, 8).Save(Path.Combine(sFolder, "b.png"), ImageFormat.Png);
 			new Bitmap(30, 8).Save(Path.Combine(sFolder, "c.bmp"), ImageFormat.Bmp);
@@ -241,7 +252,7 @@ namespace PhotoLocker.Tests
 		{
 			NewVault();
 			StoreThreePhotos();
-			string sFile=Path.Combine(Path.GetTempPath(), Guid.NewGuid()+".jpg");
+			string sFile=Path.Combine(NewFolder("Out"), "Beach3.jpg");
 			using(frmMainPhotoLocker frm=ShowMain())
 			{
 				Field<ListViewEx>(frm, "lvPictures").Items[2].Selected=true;
@@ -258,8 +269,7 @@ namespace PhotoLocker.Tests
 			NewVault();
 			string[] arrFiles=StoreThreePhotos();
 			SQLiteDBHelper.AddPhotoToLocker(2, "Other", arrFiles[0]);
-			string sFolder=Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-			Directory.CreateDirectory(sFolder);
+			string sFolder=NewFolder("Out");
 			using(frmMainPhotoLocker frm=ShowMain())
 			{
 				Field<FolderBrowserDialog>(frm, "folderBrowseDlg").SelectedPath=sFolder;
