@@ -81,6 +81,9 @@ namespace PhotoLocker
                 SQLiteDataAdapter da = new SQLiteDataAdapter(strQuery, c);
                 dtbl = new DataTable();
                 da.Fill(dtbl);
+                da.Dispose();
+                c.Close();
+                c.Dispose();
             }
             catch (Exception ex)
             {
@@ -221,6 +224,8 @@ namespace PhotoLocker
             img.Save(ms, ImageFormat.Jpeg);
             byte[] data = new byte[ms.Length];
             data = ms.ToArray();
+            img.Dispose();
+            ms.Dispose();
 
             try
             {
@@ -347,12 +352,18 @@ namespace PhotoLocker
                 SQLiteCommand cmd = new SQLiteCommand(strSql, c);
                 cmd.Parameters.Add(new SQLiteParameter("@AlbumID", nAlbumID));
                 SQLiteDataReader rdr = cmd.ExecuteReader();
+                System.Collections.Generic.HashSet<string> setNames = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
                 while (rdr.Read())
                 {
                     byte[] arrByte = (byte[])rdr["ImagePic"];
                     string strTag = (string)rdr["ImageTag"];
-                    string strFilePath = Path.Combine(strDestFolder, strTag + ".jpg");
+                    // A character that no file name may hold becomes '_', so every file stays in strDestFolder,
+                    // and a tag that an earlier photo of the album took gets this photo's ID, so none is overwritten.
+                    string strName = string.Join("_", strTag.Split(Path.GetInvalidFileNameChars()));
+                    if (false == setNames.Add(strName))
+                        strName += "_" + rdr["ImageID"];
+                    string strFilePath = Path.Combine(strDestFolder, strName + ".jpg");
                     File.WriteAllBytes(strFilePath, arrByte);
                 }
 

@@ -123,9 +123,14 @@ namespace PhotoLocker.Tests
 		public void NewVaultHoldsMyAlbumAndTheAdministrator()
 		{
 			NewVault();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			int nOpenFiles=Directory.GetFiles("/proc/self/fd").Length;
 			string sMsg="";
 			DataRow row=SQLiteDBHelper.GetDataRows("Select * from tblAlbums", ref sMsg).Cast<DataRow>().Single();
 			Assert.Equal("1 My Album", row["AlbumID"]+" "+row["AlbumName"]);
+			// Reading the rows leaves the vault file closed.
+			Assert.Equal(nOpenFiles, Directory.GetFiles("/proc/self/fd").Length);
 			Assert.True(SQLiteDBHelper.AuthenticateUser("admin"));
 			Assert.False(SQLiteDBHelper.AuthenticateUser("Admin"));
 		}
@@ -269,13 +274,16 @@ namespace PhotoLocker.Tests
 			NewVault();
 			string[] arrFiles=StoreThreePhotos();
 			SQLiteDBHelper.AddPhotoToLocker(2, "Other", arrFiles[0]);
+			// A tag that another photo has, and a date tag with a slash.
+			SQLiteDBHelper.AddPhotoToLocker(1, "Beach1", arrFiles[2]);
+			SQLiteDBHelper.AddPhotoToLocker(1, "16/12", arrFiles[2]);
 			string sFolder=NewFolder("Out");
 			using(frmMainPhotoLocker frm=ShowMain())
 			{
 				Field<FolderBrowserDialog>(frm, "folderBrowseDlg").SelectedPath=sFolder;
 				WithDialogs(() => Click(frm, "btnExtractAlbum_Click"), dlg => dlg.DialogResult=DialogResult.OK);
 			}
-			Assert.Equal(new[] { "Beach1.jpg", "Beach2.jpg", "Beach3.jpg" }, Directory.GetFiles(sFolder).Select(Path.GetFileName).OrderBy(s => s));
+			Assert.Equal(new[] { "16_12.jpg", "Beach1.jpg", "Beach1_5.jpg", "Beach2.jpg", "Beach3.jpg" }, Directory.GetFileSystemEntries(sFolder).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal));
 			using(Image img=Image.FromFile(Path.Combine(sFolder, "Beach2.jpg")))
 				Assert.Equal(20, img.Width);
 		}
