@@ -105,10 +105,13 @@ namespace PhotoLocker
             e.Graphics.FillRectangle(brhBkgrnd, rect);
             e.Graphics.DrawRectangle(pn, rect);
 
-            Rectangle rctTmp = new Rectangle(rect.Left + 1, rect.Top + 1, rect.Right - 2, rect.Bottom - 2);
+            Rectangle rctTmp = new Rectangle(rect.Left + 1, rect.Top + 1, rect.Width - 2, rect.Height - 2);
 
             Brush brh = new SolidBrush(this.HeaderTextColor);
             e.Graphics.DrawString(e.Header.Text, this.HeaderFont, brh, rctTmp);
+            brh.Dispose();
+            pn.Dispose();
+            brhBkgrnd.Dispose();
         }
 
         private void ListViewEx_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)

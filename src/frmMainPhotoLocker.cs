@@ -114,13 +114,12 @@ namespace PhotoLocker
         }
 
         /// <summary>
-        /// Sizes picBox to the panel and always switches it to AutoSize, whatever m_bStretched
-        /// says, so stretch mode comes back only on the next selection change or toggle.
+        /// Sizes picBox to the panel and keeps the display mode that m_bStretched says.
         /// </summary>
         void splitContainer1_Panel2_ClientSizeChanged(object sender, EventArgs e)
         {
             picBox.Size = new Size(splitContainer1.Panel2.ClientRectangle.Width, splitContainer1.Panel2.ClientRectangle.Height);
-            picBox.SizeMode = PictureBoxSizeMode.AutoSize;
+            picBox.SizeMode = m_bStretched ? PictureBoxSizeMode.StretchImage : PictureBoxSizeMode.AutoSize;
         }
 
         void btnAddFile_Click(object sender, EventArgs e)
@@ -178,8 +177,12 @@ namespace PhotoLocker
 
 		void lvPictures_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Clearing the image first means that an empty selection leaves the viewer blank.
+			// Clearing the image first means that an empty selection leaves the viewer blank. The
+			// photo that was shown is released.
+			Image imgShown=picBox.Image;
 			this.picBox.Image=null;
+			if(imgShown!=null)
+				imgShown.Dispose();
 			int nCount=lvPictures.SelectedIndices.Count;
 			if(nCount>0)
 			{
@@ -394,8 +397,8 @@ namespace PhotoLocker
 
 
 		/// <summary>
-		/// The display mode that the stretch toggle, the Panel1 resize handler and selection
-		/// changes all read. Load sets it to true.
+		/// The display mode that the stretch toggle, the resize handlers and selection changes
+		/// all read. Load sets it to true.
 		/// </summary>
 		private bool m_bStretched;
 		private System.Windows.Forms.FolderBrowserDialog folderBrowseDlg;
