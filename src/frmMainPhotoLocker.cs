@@ -71,7 +71,7 @@ namespace PhotoLocker
 			}
 		}
 
-        void frmMainImageViewer_Load(object sender, System.EventArgs e)
+        void frmMainPhotoLocker_Load(object sender, System.EventArgs e)
         {
 			lvPictures.Columns.Clear();
 			lvPictures.Columns.Add("ID", 70);
@@ -164,7 +164,7 @@ namespace PhotoLocker
 		/// Fills the tag box and the picture only when the helper finds the ID. Otherwise picBox
 		/// keeps the null image set by the caller.
 		/// </summary>
-		void ShowImageFromDateBase(int nID)
+		void ShowImageFromDataBase(int nID)
 		{
 			byte[] imageByteArray=null;
 			string sTag="";
@@ -187,7 +187,7 @@ namespace PhotoLocker
 			if(nCount>0)
 			{
 				int nID=int.Parse(lvPictures.SelectedItems[0].Text);
-				this.ShowImageFromDateBase(nID);
+				this.ShowImageFromDataBase(nID);
 			}
 
 			// The height leaves room for both tool strips and the status bar. With the designer
@@ -804,7 +804,7 @@ namespace PhotoLocker
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Photo Locker";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.frmMainImageViewer_Load);
+            this.Load += new System.EventHandler(this.frmMainPhotoLocker_Load);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             this.statusBar.ResumeLayout(false);
