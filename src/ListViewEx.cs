@@ -123,7 +123,6 @@ namespace PhotoLocker
             }
 
             e.DrawFocusRectangle(e.Bounds);
-            Point pointClient = e.Item.ListView.PointToClient(Control.MousePosition);
             ButtonRenderer.DrawButton(e.Graphics, e.Bounds, e.SubItem.Text, this.Font, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
         }
     }

@@ -222,8 +222,7 @@ namespace PhotoLocker
             MemoryStream ms = new MemoryStream();
 
             img.Save(ms, ImageFormat.Jpeg);
-            byte[] data = new byte[ms.Length];
-            data = ms.ToArray();
+            byte[] data = ms.ToArray();
             img.Dispose();
             ms.Dispose();
 
@@ -290,7 +289,7 @@ namespace PhotoLocker
                 string strSql = "delete from tblPictures where ImageID=@ImageID";
                 SQLiteCommand cmd = new SQLiteCommand(strSql, c);
                 cmd.Parameters.Add(new SQLiteParameter("@ImageID", nImgID));
-                int nAffected = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
                 cmd.Dispose();
                 c.Close();
                 c.Dispose();

@@ -28,7 +28,6 @@ namespace PhotoLocker
             if (nFindPos == -1)
                 return "";
 
-            int nStrLen = strItemName.Length;
             int nStrNameLen = nLen - nFindPos - 1;
             string strName = strItemName.Substring(nFindPos + 1, nStrNameLen);
 

@@ -56,7 +56,7 @@ namespace PhotoLocker
 				cbAlbumNames.Items.Clear();
 				for(int i=0; i<rows.Count; i++)
 				{
-					DataRow row=(DataRow)rows[i];
+					DataRow row=rows[i];
 					int nAlbumID=int.Parse(row["AlbumID"].ToString());
 					string sAlbumName=row["AlbumName"].ToString();
 					cbAlbumNames.Items.Add("["+nAlbumID.ToString("D3")+"]  "+sAlbumName);
