@@ -65,10 +65,6 @@ namespace PhotoLocker
 				if(cbAlbumNames.Items.Count>0)
 					cbAlbumNames.SelectedIndex=0;
 			}
-			else
-			{
-
-			}
 		}
 
         void frmMainPhotoLocker_Load(object sender, System.EventArgs e)
@@ -326,10 +322,8 @@ namespace PhotoLocker
 			// The dialog result is ignored and the drop-down is always reloaded, which also
 			// reloads the first album's photos.
 			dlgAlbum.ShowDialog();
-			{
-				LoadDropDownAlbumList();
-				EnableDisable();
-			}
+			LoadDropDownAlbumList();
+			EnableDisable();
 		}
 
 		void btnExtractAlbum_Click(object sender, EventArgs e)
